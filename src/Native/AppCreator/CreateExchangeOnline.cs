@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Zalrivio.App.Registration.Tool.Native.Models;
-using Zalrivio.App.Registration.Tool.Native.Models.BodyModel;
+using static Zalrivio.App.Registration.Tool.Native.Models.BodyModel;
 using Zalrivio.App.Registration.Tool.Native.Helper;
 
 /*

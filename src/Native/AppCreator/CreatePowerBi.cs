@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Zalrivio.App.Registration.Tool.Native.Helper;
 using Zalrivio.App.Registration.Tool.Native.Models;
-using Zalrivio.App.Registration.Tool.Native.Models.BodyModel;
+using static Zalrivio.App.Registration.Tool.Native.Models.BodyModel;
 
 /*
  *This class creates a PowerBi application registration within Microsoft Entra.

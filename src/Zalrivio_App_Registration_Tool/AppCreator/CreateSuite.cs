@@ -3,7 +3,7 @@ using System.Net.Http.Headers;
 using System.Text;
 using Zalrivio.App.Registration.Tool.Native.Helper;
 using Zalrivio.App.Registration.Tool.Native.Models;
-using Zalrivio.App.Registration.Tool.Native.Models.BodyModel;
+using static Zalrivio.App.Registration.Tool.Native.Models.BodyModel;
 using Zalrivio.App.Registration.Tool.Native.ViewModels;
 using Newtonsoft.Json;
 using Formatting = Newtonsoft.Json.Formatting;
