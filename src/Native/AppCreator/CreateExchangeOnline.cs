@@ -82,7 +82,7 @@ namespace Zalrivio.App.Registration.Tool.Native.AppCreator
 
                             //Create a service principal
                             string servicePrincipalObjectId = await AzureActions.CreateServicePrincipal(createdAppRegistration.ClientId.ToString(), exchangeOnlineModel.AccessToken);
-                            await AzureActions.GrantAdminPermission(servicePrincipalObjectId, exchangeOnlineModel.AccessToken, createdAppRegistration.ClientId, exchangeOnlineModel.TenantId, "Microsoft Graph", requiredPermissionLibraries);
+                            await AzureActions.GrantAdminPermission(servicePrincipalObjectId, exchangeOnlineModel.AccessToken, exchangeOnlineModel.TenantId, createdAppRegistration.ClientId, "Microsoft Graph", requiredPermissionLibraries);
 
                             // Save for future reference
                             exchangeOnlineInformation.TenantId = exchangeOnlineModel.TenantId;

@@ -84,7 +84,7 @@ namespace Zalrivio.App.Registration.Tool.Native.AppCreator
                             await AzureActions.GrantAdminPermission(servicePrincipalId, inboundMailModel.AccessToken, inboundMailModel.TenantId, createdAppRegistration.ClientId, "Office 365 Exchange Online", requiredPermissionLibraries);
 
                             //Create IMAP access
-                            await ConfigureMailboxForIMAP(inboundMailInformation.MailBox, createdAppRegistration.ClientId.ToString(), inboundMailModel.AccessToken);
+                            await ConfigureMailboxForIMAP(inboundMailModel.MailBoxLabel, createdAppRegistration.ClientId.ToString(), inboundMailModel.AccessToken);
 
                             // Save for future reference.
                             inboundMailInformation.TenantId = inboundMailModel.TenantId;

@@ -143,7 +143,7 @@ public class CreateSuite : ViewModelBase
 
 
                         await AzureActions.GrantDelegatedPermission(servicePrincipalId, suiteModel.AccessToken,
-                            createdAppRegistration.ClientId, suiteModel.TenantId,
+                            suiteModel.TenantId, createdAppRegistration.ClientId,
                             "Microsoft Graph", delegatedAccessString.ToLower());
 
 

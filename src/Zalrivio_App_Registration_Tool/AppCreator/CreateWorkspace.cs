@@ -124,17 +124,17 @@ public class CreateWorkspace
                         string servicePrincipalId = response2;
 
                         await AzureActions.GrantAdminPermission(servicePrincipalId, workspaceModel.AccessToken,
-                            createdAppRegistration.ClientId, workspaceModel.TenantId,
+                            workspaceModel.TenantId, createdAppRegistration.ClientId,
                             "Microsoft Graph", requiredPermissionLibraries);
                         
                         await AzureActions.GrantDelegatedPermission(servicePrincipalId, workspaceModel.AccessToken,
-                            createdAppRegistration.ClientId, workspaceModel.TenantId,
+                            workspaceModel.TenantId, createdAppRegistration.ClientId,
                             "Microsoft Graph", delegatedAccessString);
 
                         if (adminConsentSharepoint)
                         {
                             await AzureActions.GrantDelegatedPermissionSharePoint(servicePrincipalId, workspaceModel.AccessToken,
-                                createdAppRegistration.ClientId, workspaceModel.TenantId,
+                                workspaceModel.TenantId, createdAppRegistration.ClientId,
                                 "Office 365 SharePoint Online", delegatedSharepoint);
                         }
                         
