@@ -233,17 +233,15 @@ public class MainViewModel : ViewModelBase
 
             List<string> apps = TickedApps().ToList();
             MiscellaneousModel.AppsToCreate = apps.Count;
-            MiscellaneousModel.AppsCreated = 0;
+            MiscellaneousModel.AppsCreated = MiscellaneousModel.ProgressBarValue = 0;
             MiscellaneousModel.ProgressBarMaximumValue = apps.Count;
             MiscellaneousModel.ProgressBarVisible = true;
             foreach (string app in apps)
             {
-                MiscellaneousModel.ProgressBarValue = MiscellaneousModel.AppsCreated;
                 MiscellaneousModel.ProgressBarText = $"{app} aanmaken ({MiscellaneousModel.AppsCreated + 1} van {apps.Count})";
                 await Deploy(app);
-                MiscellaneousModel.AppsCreated++;
+                MiscellaneousModel.ProgressBarValue = ++MiscellaneousModel.AppsCreated;
             }
-            MiscellaneousModel.ProgressBarValue = MiscellaneousModel.AppsCreated;
             MiscellaneousModel.ProgressBarText = $"{MiscellaneousModel.AppsCreated} van {apps.Count} apps aangemaakt";
 
             LogService.MoveOutputFile(SettingModel.OutputFilePath);
