@@ -64,6 +64,11 @@ namespace Zalrivio.App.Registration.Tool.Native.Helper
                 }
 
                 dynamic microsoftSp = JsonConvert.DeserializeObject(await microsoftSpResponse.Content.ReadAsStringAsync());
+                if (microsoftSp.value.Count == 0)
+                {
+                    LogService.LogMessage($"Failed to get {microsoftDisplayName} service principal ID");
+                    return;
+                }
                 var resourceId = (string)microsoftSp.value[0].id;
 
                 var currentUserResponse = await httpClient.GetAsync("https://graph.microsoft.com/v1.0/me");
@@ -123,6 +128,11 @@ namespace Zalrivio.App.Registration.Tool.Native.Helper
                 }
 
                 dynamic microsoftSp = JsonConvert.DeserializeObject(await microsoftSpResponse.Content.ReadAsStringAsync());
+                if (microsoftSp.value.Count == 0)
+                {
+                    LogService.LogMessage($"Failed to get {microsoftDisplayName} service principal ID");
+                    return;
+                }
                 var resourceId = (string)microsoftSp.value[0].id;
 
                 var currentUserResponse = await httpClient.GetAsync("https://graph.microsoft.com/v1.0/me");
@@ -174,7 +184,7 @@ namespace Zalrivio.App.Registration.Tool.Native.Helper
             try
             {
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
-                var microsoftSpResponse = await httpClient.GetAsync($"https://graph.microsoft.com/v1.0/servicePrincipals?$filter=startswith(displayName, '{EscapeFilterValue(microsoftDisplayName)}')&$select=id");
+                var microsoftSpResponse = await httpClient.GetAsync($"https://graph.microsoft.com/v1.0/servicePrincipals?$filter=displayName eq '{EscapeFilterValue(microsoftDisplayName)}'&$select=id");
 
                 if (!microsoftSpResponse.IsSuccessStatusCode)
                 {
@@ -183,6 +193,11 @@ namespace Zalrivio.App.Registration.Tool.Native.Helper
                 }
 
                 dynamic microsoftSp = JsonConvert.DeserializeObject(await microsoftSpResponse.Content.ReadAsStringAsync());
+                if (microsoftSp.value.Count == 0)
+                {
+                    LogService.LogMessage($"Failed to get {microsoftDisplayName} service principal ID");
+                    return;
+                }
                 var resourceId = (string)microsoftSp.value[0].id;
 
                 var appPermissions = permissionLibraries.Where(x => x.Type == "Role").Select(x => new { Name = x.Name, AppRoleId = x.PermissionId }).ToArray();
