@@ -130,6 +130,7 @@ public class CreateCustomers : ViewModelBase
                 else
                 {
                     LogService.LogMessage($"Error creating client secret: {redoResult.StatusCode}");
+                    return;
                 }
 
                 string titleLine = "/* Customers " + customerUrl.Environment + " */";

@@ -92,6 +92,7 @@ namespace Zalrivio.App.Registration.Tool.Native.AppCreator
                         else
                         {
                             LogService.LogMessage($"Error creating client secret: {addPasswordPostResult.StatusCode}");
+                            return;
                         }
 
                         // Add content to the output file

@@ -156,6 +156,7 @@ public class CreateSuite : ViewModelBase
                     else
                     {
                         LogService.LogMessage($"Error creating client secret: {clientSecretResponse.StatusCode}");
+                        return;
                     }
 
                     string titleLine = "/* Suite " + suiteUrl.Environment + " */";

@@ -147,6 +147,7 @@ public class CreateWorkspace
                     else
                     {
                         LogService.LogMessage($"Error creating client secret: {clientSecretResponse.StatusCode}");
+                        return;
                     }
 
                     string titleLine = "/* Social " + workspaceModel.DeploymentVersion + " */";
