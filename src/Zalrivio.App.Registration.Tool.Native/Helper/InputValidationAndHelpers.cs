@@ -124,7 +124,7 @@ public class InputValidation
         return url;
     }
 
-    public static string CreateOutputFile()
+    public static string? CreateOutputFile()
     {
         // Define the file name
         string baseFileName = "Zalrivio App Registratie gegevens";
@@ -164,6 +164,7 @@ public class InputValidation
         catch (Exception ex)
         {
             LogService.LogMessage($"Error creating file: {ex.Message}");
+            return null;
         }
         return outputFile;
     }

@@ -218,6 +218,11 @@ public class MainViewModel : ViewModelBase
             }
             SettingModel.AccessToken = accessToken;
             SettingModel.OutputFilePath = InputValidation.CreateOutputFile();
+            if (SettingModel.OutputFilePath == null)
+            {
+                UserElements.ShowErrorAndStop("Het uitvoerbestand kon niet worden aangemaakt, er zijn geen apps aangemaakt.", "Geen uitvoerbestand");
+                return;
+            }
 
             if (SettingModel.LegacyUmbrella)
             {
