@@ -103,7 +103,7 @@ public class MainViewModelTests
             .Where(x => x.UseApplications.Any(tags.Split(',').Contains))
             .Select(x => $"{x.Name} {x.Type}").ToArray();
 
-        Assert.Equal(["Users.Read.All Role", "GroupMember.Read.All Role", "User.Read Scope"], Permissions("Customers"));
+        Assert.Equal(["User.Read.All Role", "GroupMember.Read.All Role", "User.Read Scope"], Permissions("Customers"));
         Assert.Equal(["Email Scope", "Profile Scope"], Permissions(new MainViewModel().WorkspacePermissionString));
         Assert.Equal(["IMAP.AccessAsApp Role", "SMTPSendAsapp Role"], Permissions("InboundMail"));
     }

@@ -45,7 +45,7 @@ public class LogService
         }
         catch (Exception)
         {
-            MessageBox.Show("Log file output failed", "Failed to write the output to the debug log file.", MessageBoxButton.OK, MessageBoxImage.Error);
+            MessageBox.Show("Failed to write the output to the debug log file.", "Log file output failed", MessageBoxButton.OK, MessageBoxImage.Error);
         }
     }
 

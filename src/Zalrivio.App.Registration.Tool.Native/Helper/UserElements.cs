@@ -13,13 +13,13 @@ public class UserElements
             UseShellExecute = true
         };
 
-        Process.Start(psi);
+        Process.Start(psi)?.Dispose();
     }
 
     public static void ShowErrorAndExit(string errorMessage, string caption)
     {
         MessageBox.Show(errorMessage, caption, MessageBoxButton.OK, MessageBoxImage.Error);
-        Environment.Exit(0);
+        Environment.Exit(1);
     }
 
     public static MessageBoxResult ShowInformation(string message, string caption)

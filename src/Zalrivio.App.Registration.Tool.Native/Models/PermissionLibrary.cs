@@ -82,7 +82,7 @@ public class PermissionLibrary
         public static readonly PermissionLibrary ApplicationGroupReadWriteAll = new ("Group.ReadWrite.All", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("62a82d76-70ea-41e2-9197-370581804d09"),"Role","Connector");
         public static readonly PermissionLibrary ApplicationUserInviteAll = new ("User.Invite.All", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("09850681-111b-4a89-9bed-3f2cae46d706"),"Role","Migration");
         public static readonly PermissionLibrary ApplicationUserReadWriteAll = new ("User.ReadWrite.All", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("741f803b-c850-494e-b5df-cde7c675a1ca"),"Role","Connector,Gast,Migration");
-        public static readonly PermissionLibrary ApplicationUserReadAll = new ("Users.Read.All", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("df021288-bdef-4463-88db-98f22de89214"),"Role","Customers");
+        public static readonly PermissionLibrary ApplicationUserReadAll = new ("User.Read.All", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("df021288-bdef-4463-88db-98f22de89214"),"Role","Customers");
         public static readonly PermissionLibrary ApplicationGroupMemberReadAll = new ("GroupMember.Read.All", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("98830695-27a2-44f7-8c18-0c3ebc9698f6"),"Role","Customers");
         public static readonly PermissionLibrary ApplicationCalendarsReadWrite = new ("Calendars.ReadWrite", new Guid("00000003-0000-0000-c000-000000000000"), new Guid("ef54d2bf-783f-4e0f-bca1-3210c0444d99"),"Role","ExchangeOnline");
 
