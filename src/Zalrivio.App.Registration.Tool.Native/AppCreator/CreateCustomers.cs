@@ -98,20 +98,19 @@ public class CreateCustomers : ViewModelBase
                 UmbrellaAppRegistrationModel createdAppRegistration = JsonConvert.DeserializeObject<UmbrellaAppRegistrationModel>(responseContent);
 
                 StringContent stringContent = new(content, Encoding.UTF8, "application/json");
-                HttpResponseMessage redoResult =
+                HttpResponseMessage addPasswordPostResult =
                     await client.PostAsync(
                         $"https://graph.microsoft.com/v1.0/applications/{createdAppRegistration.ObjectId}/addPassword",
                         stringContent);
 
-                if (redoResult.IsSuccessStatusCode)
+                if (addPasswordPostResult.IsSuccessStatusCode)
                 {
-                    responseContent = await redoResult.Content.ReadAsStringAsync();
+                    responseContent = await addPasswordPostResult.Content.ReadAsStringAsync();
                     UmbrellaAppRegistrationModel clientSecretInfo =
                         JsonConvert.DeserializeObject<UmbrellaAppRegistrationModel>(responseContent);
                     LogService.LogMessage("Client secret is created");
 
-                    responseContent = await AzureActions.CreateServicePrincipal(createdAppRegistration.ClientId.ToString(), customersModel.AccessToken);
-                    string servicePrincipalId = responseContent;
+                    string servicePrincipalId = await AzureActions.CreateServicePrincipal(createdAppRegistration.ClientId.ToString(), customersModel.AccessToken);
 
                     await AzureActions.GrantAdminPermission(servicePrincipalId, customersModel.AccessToken, customersModel.TenantId, createdAppRegistration.ClientId, "Microsoft Graph", requiredPermissionLibraries);
 
@@ -129,7 +128,7 @@ public class CreateCustomers : ViewModelBase
                 }
                 else
                 {
-                    LogService.LogMessage($"Error creating client secret: {redoResult.StatusCode}");
+                    LogService.LogMessage($"Error creating client secret: {addPasswordPostResult.StatusCode}");
                     return;
                 }
 

@@ -131,10 +131,10 @@ namespace Zalrivio.App.Registration.Tool.Native.AppCreator
             HttpClient client = new HttpClient();
             try
             {
-                // 😶 Configure the headers for graph API
+                // Configure the headers for graph API
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
 
-                // 😶 Give the app registration mailbox permissions
+                // Give the app registration mailbox permissions
                 string mailboxPermissionUrl = $"https://graph.microsoft.com/v1.0/users/{mailbox}/mailboxSettings/mailboxPermissions";
                 var body = new { id = appId, permissions = new List<string> { "FullAccess" } };
                 var jsonBody = new StringContent(JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json");
@@ -144,7 +144,7 @@ namespace Zalrivio.App.Registration.Tool.Native.AppCreator
                     Content = jsonBody
                 };
 
-                // 😶 Execute the Graph API request to update the mailbox permission
+                // Execute the Graph API request to update the mailbox permission
                 var mailboxPermissionResponse = await client.SendAsync(request);
 
                 if (mailboxPermissionResponse.IsSuccessStatusCode)
@@ -156,20 +156,20 @@ namespace Zalrivio.App.Registration.Tool.Native.AppCreator
                     LogService.LogMessage($"Error granting mailbox permission: {mailboxPermissionResponse.StatusCode}");
                 }
 
-                // 😶 Configure the body message to enable SmtpClientAuthentication
-                var disablePasswordCredentials = new { SmtpClientAuthenticationDisabled = false };
-                var disableSmptAuthenticationRequest = new HttpRequestMessage(HttpMethod.Patch, $"https://graph.microsoft.com/v1.0/users/{mailbox}")
+                // Configure the body message to enable SmtpClientAuthentication
+                var enableSmtpAuthentication = new { SmtpClientAuthenticationDisabled = false };
+                var enableSmtpAuthenticationRequest = new HttpRequestMessage(HttpMethod.Patch, $"https://graph.microsoft.com/v1.0/users/{mailbox}")
                 {
-                    Content = new StringContent(JsonConvert.SerializeObject(disablePasswordCredentials), Encoding.UTF8, "application/json")
+                    Content = new StringContent(JsonConvert.SerializeObject(enableSmtpAuthentication), Encoding.UTF8, "application/json")
                 };
 
-                // 😶 Execute the Graph API request to update the SmtpClientAuthentication
-                var disablePasswordCredentialsResponse = await client.SendAsync(disableSmptAuthenticationRequest);
+                // Execute the Graph API request to update the SmtpClientAuthentication
+                var enableSmtpAuthenticationResponse = await client.SendAsync(enableSmtpAuthenticationRequest);
 
-                if (disablePasswordCredentialsResponse.IsSuccessStatusCode)
+                if (enableSmtpAuthenticationResponse.IsSuccessStatusCode)
                     LogService.LogMessage($"SmtpClientAuthentication enabled successfully");
                 else
-                    LogService.LogMessage($"Error enabling SmtpClientAuthentication: {disablePasswordCredentialsResponse.StatusCode}");
+                    LogService.LogMessage($"Error enabling SmtpClientAuthentication: {enableSmtpAuthenticationResponse.StatusCode}");
             }
             finally
             {

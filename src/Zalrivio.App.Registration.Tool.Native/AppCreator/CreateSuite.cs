@@ -102,9 +102,9 @@ public class CreateSuite : ViewModelBase
 
 
                     // Add a client secret for the application
-                    string response2 = await response.Content.ReadAsStringAsync();
+                    string responseContent = await response.Content.ReadAsStringAsync();
                     SuiteAppRegistrationModel? createdAppRegistration =
-                        JsonConvert.DeserializeObject<SuiteAppRegistrationModel>(response2);
+                        JsonConvert.DeserializeObject<SuiteAppRegistrationModel>(responseContent);
 
                     StringContent content = new StringContent(JsonConvert.SerializeObject(new
                     {
@@ -124,21 +124,19 @@ public class CreateSuite : ViewModelBase
 
                     if (clientSecretResponse.IsSuccessStatusCode)
                     {
-                        response2 = await clientSecretResponse.Content.ReadAsStringAsync();
+                        responseContent = await clientSecretResponse.Content.ReadAsStringAsync();
 
                         SuiteAppRegistrationModel? clientSecretInfo =
-                            JsonConvert.DeserializeObject<SuiteAppRegistrationModel>(response2);
+                            JsonConvert.DeserializeObject<SuiteAppRegistrationModel>(responseContent);
 
                         LogService.LogMessage("Client secret is created");
 
                         // Create a service principal for the application
-                        response2 =
+                        string servicePrincipalId =
                             await
                                 AzureActions.
                                     CreateServicePrincipal(createdAppRegistration.ClientId.ToString(),
                                         suiteModel.AccessToken);
-
-                        string servicePrincipalId = response2;
 
 
 

@@ -85,9 +85,9 @@ public class CreateWorkspace
                         $"Basic Workspace / Zalrivio Legacy {workspaceModel.DeploymentVersion} omgeving {workspaceModel.KlantNaam} app registration created successfully!");
 
                     // Add a client secret for the application
-                    string response2 = await response.Content.ReadAsStringAsync();
+                    string responseContent = await response.Content.ReadAsStringAsync();
                     WorkspaceAppRegistrationModel? createdAppRegistration =
-                        JsonConvert.DeserializeObject<WorkspaceAppRegistrationModel>(response2);
+                        JsonConvert.DeserializeObject<WorkspaceAppRegistrationModel>(responseContent);
 
 
                     StringContent content = new StringContent(JsonConvert.SerializeObject(new
@@ -107,21 +107,19 @@ public class CreateWorkspace
 
                     if (clientSecretResponse.IsSuccessStatusCode)
                     {
-                        response2 = await clientSecretResponse.Content.ReadAsStringAsync();
+                        responseContent = await clientSecretResponse.Content.ReadAsStringAsync();
 
                         WorkspaceAppRegistrationModel? clientSecretInfo =
-                            JsonConvert.DeserializeObject<WorkspaceAppRegistrationModel>(response2);
+                            JsonConvert.DeserializeObject<WorkspaceAppRegistrationModel>(responseContent);
 
                         LogService.LogMessage("Client secret is created");
 
                         // Create a service principal for the application
-                        response2 =
+                        string servicePrincipalId =
                             await
                                 AzureActions.
                                     CreateServicePrincipal(createdAppRegistration.ClientId.ToString(),
                                         workspaceModel.AccessToken);
-
-                        string servicePrincipalId = response2;
 
                         await AzureActions.GrantAdminPermission(servicePrincipalId, workspaceModel.AccessToken,
                             workspaceModel.TenantId, createdAppRegistration.ClientId,
