@@ -49,10 +49,10 @@ public class LogService
         }
     }
 
-    public static void MoveOutputFile(string destinationLocation)
+    public static void MoveLogFile(string outputFilePath)
     {
         string logfilename = Path.GetFileName(_logFilePath);
-        string destinationPath = Path.Combine(Path.GetDirectoryName(destinationLocation),logfilename);
+        string destinationPath = Path.Combine(Path.GetDirectoryName(outputFilePath),logfilename);
 
         File.Move(_logFilePath, destinationPath);
     }

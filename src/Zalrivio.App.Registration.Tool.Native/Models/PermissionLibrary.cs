@@ -13,11 +13,11 @@ public class PermissionLibrary
     #endregion
 
     #region .ctors
-    public PermissionLibrary(string name, Guid applicationId, Guid permissionid, string type, string useApplications)
+    public PermissionLibrary(string name, Guid applicationId, Guid permissionId, string type, string useApplications)
     {
      Name = name;
      ApplicationId = applicationId;
-     PermissionId = permissionid;
+     PermissionId = permissionId;
      Type = type;
      UseApplications = useApplications.Split(',');
 

@@ -17,7 +17,7 @@ public class SettingModel : ViewModelBase
 
 
 #region getter setter
-    #region protperies
+    #region properties
     private bool _suiteCustomers;
     public bool SuiteCustomers
     {

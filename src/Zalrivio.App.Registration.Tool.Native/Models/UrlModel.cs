@@ -73,15 +73,15 @@ namespace Zalrivio.App.Registration.Tool.Native.Models
             }
         }
 
-        private string _suiteApi;
+        private string _apiUrl;
         public string ApiUrl
         {
-            get { return _suiteApi; }
+            get { return _apiUrl; }
             set
             {
-                if (_suiteApi != value)
+                if (_apiUrl != value)
                 {
-                    _suiteApi = value;
+                    _apiUrl = value;
                     OnPropertyChanged(nameof(ApiUrl));
                 }
             }

@@ -249,7 +249,7 @@ public class MainViewModel : ViewModelBase
             }
             MiscellaneousModel.ProgressBarText = $"{MiscellaneousModel.AppsCreated} van {apps.Count} apps aangemaakt";
 
-            LogService.MoveOutputFile(SettingModel.OutputFilePath);
+            LogService.MoveLogFile(SettingModel.OutputFilePath);
             UserElements.ShowInformation($"De app registraties zijn aangemaakt. De gegevens staan in {SettingModel.OutputFilePath}", "Klaar");
         }
         finally
